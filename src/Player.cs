@@ -66,9 +66,9 @@ public class Player : MonoBehaviour {
 		if (cachedBulletAmmo > 0) {
 			SwitchWeapon(shotgun);
 		} else if (cachedKnifeAmmo > 0) {
-			SwitchWeapon(knifeGun);
+			TrySwitchKnife();
 		} else if (cachedShovelAmmo > 0) {
-			SwitchWeapon(shovel);
+			TrySwitchShovel();
 		}
 		
 	}

@@ -1,0 +1,4 @@
+/*
+ * What dealt a hit.
+ */
+public enum DamageType { Bullet, Knife, Shovel }
