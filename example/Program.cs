@@ -46,7 +46,7 @@ public static class Game {
 			Find("Hitbox").GetComponent<PlayerDamageReceiver>().SendMessage("Damage", hit, SendMessageOptions.RequireReceiver);
 			return Status();
 		}
-		float seconds = 1 / 30f;
+		float seconds;
 		if (tokens.Count > 0 && float.TryParse(tokens[tokens.Count - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 			tokens.RemoveAt(tokens.Count - 1);
 		else

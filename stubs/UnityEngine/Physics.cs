@@ -60,8 +60,9 @@ namespace UnityEngine {
 	}
 	
 	public struct LayerMask {
+		static string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset"));
+		
 		public static int NameToLayer(string layerName) {
-			string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset"));
 			int first = Array.IndexOf(lines, "  layers:") + 1;
 			int at = Array.IndexOf(lines, "  - " + layerName, first);
 			return at < 0 ? -1 : at - first;
