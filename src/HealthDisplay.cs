@@ -13,7 +13,7 @@ public class HealthDisplay : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The cast truncates: 4 of 10 gives 40%, and 3 of 7 gives 42%.
-		int health = (int)(100 * ((float)Player.GetHealth() / (float)Player.GetMaxHealth()));
+		int health = (int)(100 * ((float)Player.GetHealth() / Player.GetMaxHealth()));
 		healthText.text = health + "%";
 	}
 }

@@ -263,7 +263,7 @@ public class Player : MonoBehaviour {
 		// A second ray sweeps around the player, and its angle advances by 8 per second. The
 		// circle's y becomes z so the ray lies in the horizontal plane.
 		awakenAngle += Time.deltaTime * 8;
-		forward = (Vector3)MathObnozo.Point2OnCircle(awakenAngle, 1f);
+		forward = MathObnozo.Point2OnCircle(awakenAngle, 1f);
 		forward.z = forward.y;
 		forward.y = 0;
 		ray.direction = forward;
