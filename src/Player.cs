@@ -127,13 +127,11 @@ public class Player : MonoBehaviour {
 		if (Mathf.Abs(scroll) > 0.01f && switchWeaponDelay <= 0) {
 			switchWeaponDelay = 0.2f;
 			if (scroll > 0) {
-				bool switched = false;
-				switched = TrySwitchWeapon(1);
+				bool switched = TrySwitchWeapon(1);
 				if (!switched) switched = TrySwitchWeapon(1);
 				if (!switched) switched = TrySwitchWeapon(1);
 			} else {
-				bool switched = false;
-				switched = TrySwitchWeapon(-1);
+				bool switched = TrySwitchWeapon(-1);
 				if (!switched) switched = TrySwitchWeapon(-1);
 				if (!switched) switched = TrySwitchWeapon(-1);
 			}
